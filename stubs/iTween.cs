@@ -64,10 +64,10 @@ public class iTween : MonoBehaviour
         Stop(target, type);
         var tween = target.AddComponent<iTween>();
         tween.type = type;
-        tween.StartCoroutine(tween.Run(-Get(args, "delay"), time, "pingpong".Equals(args["looptype"]), () => begin(target.transform)));
+        tween.StartCoroutine(tween.Run(-Get(args, "delay"), time, "pingpong".Equals(args["looptype"]), begin));
     }
 
-    private IEnumerator Run(float elapsed, float time, bool pingpong, Func<Action<float>> begin)
+    private IEnumerator Run(float elapsed, float time, bool pingpong, Func<Transform, Action<float>> begin)
     {
         Action<float> apply = null;
         while (true)
@@ -76,7 +76,7 @@ public class iTween : MonoBehaviour
             elapsed += Time.deltaTime;
             if (elapsed < 0f)
                 continue;
-            apply ??= begin();
+            apply ??= begin(transform);
             float f = elapsed / time;
             if (!pingpong)
             {
