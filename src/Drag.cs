@@ -358,6 +358,12 @@ public class Drag : MonoBehaviour
         }
     }
 
+    // A drop removes this script before the mouse comes up, so the cursor is shown again here too.
+    private void OnDestroy()
+    {
+        Cursor.visible = true;
+    }
+
     private void OnMouseUp()
     {
         Cursor.visible = true;

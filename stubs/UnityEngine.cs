@@ -35,7 +35,10 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             if (obj is Component c && c.gameObject.components.Remove(c))
+            {
                 c.destroyed = true;
+                c.GetType().GetMethod("OnDestroy", Host.Any)?.Invoke(c, null);
+            }
         }
     }
 

@@ -44,10 +44,10 @@ public class iTween : MonoBehaviour
         });
     }
 
-    // Turns about z by "z" degrees, over "time" seconds or at "speed" degrees a second.
+    // Turns about z by "z" whole turns, over "time" seconds or at "speed" degrees a second.
     public static void RotateBy(GameObject target, Hashtable args)
     {
-        float z = Get(args, "z");
+        float z = Get(args, "z") * 360f;
         float time = args.ContainsKey("speed") ? Math.Abs(z) / Get(args, "speed") : Get(args, "time");
         Launch(target, "RotateBy", args, time, t =>
         {

@@ -21,6 +21,7 @@ public class JobTests
     public void Scene2_IngredientsPourIntoThePot()
     {
         Program.Run("drag Water -1 2");
+        Assert.True(Cursor.visible);
         Program.Run("drag Honey -1 2");
         Assert.Equal(0, GameObject.Find("Indicator1").GetComponent<Renderer>().sortingOrder);
         At("Indicator1", -1.269f, 3.116f);
@@ -69,7 +70,7 @@ public class JobTests
         Assert.Equal(0.6f, T("Box3").localScale.x);
         Assert.Equal(0.8f, T("Box6").localScale.x);
         At("Door", -0.538f, 0f);
-        Assert.Equal(-360f, T("Wheel2").eulerAngles.z, 0.01f);
+        Assert.Equal(-500f * 2.2f, T("Wheel2").eulerAngles.z, 1f); // still turning at 500 degrees a second
         At("Replay", 2.239f, 0.8f);
         At("Rate_Us", 2.87f, -0.722f);
         At("More", 3.57f, -2.207f);
