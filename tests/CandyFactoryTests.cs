@@ -5,9 +5,9 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test runs on the example's scene, made anew, driven by its commands: mouse messages and frames.
-public class JobTests
+public class CandyFactoryTests
 {
-    public JobTests() => Program.MakeScene();
+    public CandyFactoryTests() => Program.MakeScene();
 
     private static Transform T(string name) => GameObject.Find(name).transform;
 
