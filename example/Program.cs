@@ -1,4 +1,4 @@
-// The start: does Unity's part and no more. It makes the scene's objects in code, then reads commands,
+// Runs the game's scripts in Unity's place: it makes the scene's objects in code, then reads commands,
 // one a line: "drag NAME X Y" (press on NAME, drag it to the world point and release), "wait SECONDS"
 // (runs frames of 1/60 s) and "show NAME".
 using System;
